@@ -441,7 +441,7 @@ namespace ThirdOrderIntercept
                 case 1:     // Table Tab
                     // With a single input power there is nothing to choose in the right panel on
                     // the table tab, so it is collapsed.
-                    if (configuration.InputPowerSelection == InputPowerSelectionEnum.SINGLE)
+                    if (configuration.InputPowerSelection == Configuration.InputPowerSelectionEnum.GAIN)
                     {
                         this.BorderResultsRightPanel.Visibility = Visibility.Collapsed;
                     }

@@ -271,7 +271,7 @@ namespace ThirdOrderIntercept
             send(netStream, tcpClient, String.Format("SENSe{0}:SWEep:POINts {1}", vnaChannelNumber, configuration.NumberOfPoints), true);
             send(netStream, tcpClient, String.Format("SENSe{0}:BWIDth:RESolution {1}", vnaChannelNumber, configuration.IfBandwidth), true);
 
-            if (configuration.InputPowerSelection == InputPowerSelectionEnum.SELECTED_FROM_DUT_GAIN)
+            if (configuration.InputPowerSelection == Configuration.InputPowerSelectionEnum.GAIN)
             {
                 setVnaPowerLevel(configuration.DutGain);
             }

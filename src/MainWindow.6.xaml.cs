@@ -19,10 +19,6 @@ using System.Windows.Media.Effects;
 using System.Windows.Threading;
 using ThirdOrderIntercept.Properties;
 using ThirdOrderIntercept.User_Controls;
-using ThirdOrderIntercept.User_Controls.Dialogs.Calibration;
-using ThirdOrderIntercept.User_Controls.ModalDialog;
-using ThirdOrderIntercept.User_Controls.ScpiCommandTerminal;
-using ThirdOrderIntercept.User_Controls.Settings;
 using Timer = System.Timers.Timer;
 
 namespace ThirdOrderIntercept

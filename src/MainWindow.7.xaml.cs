@@ -23,7 +23,6 @@ namespace ThirdOrderIntercept
 {
     public partial class MainWindow : Window
     {
-        private static readonly NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
 
         /// <summary>
         /// There are ten trace colours, and their order decides which colour each trace gets.
@@ -67,6 +66,16 @@ namespace ThirdOrderIntercept
             PageResults,
             PageSettings
         };
+
+        private const int indexOfHelpPage = (int)PageIndexEnum.PageIntroduction;
+        private const int indexOfConnectPage = (int)PageIndexEnum.PageSetupMeasurement;
+        private const int indexOfMeasurementParametersPage = (int)PageIndexEnum.PageConnectPowerCombiner;
+        private const int indexOfCalibrateVnaPortPowerPage = (int)PageIndexEnum.PageCalibrateVnaPower;
+        private const int indexOfCalibrateVnaReceiverPage = (int)PageIndexEnum.PageCalibrateVnaReceiver;
+        private const int indexOfSpectrumPage = (int)PageIndexEnum.PageConnectDut;
+        private const int indexOfMeasurementPage = (int)PageIndexEnum.PageViewSpectrum;
+        private const int indexOfResultsPage = (int)PageIndexEnum.PageResults;
+        private const int indexOfSettingsPage = (int)PageIndexEnum.PageSettings;
 
         /// <summary>
         /// ToString returns Text, so a ComboBox holding these items shows Text rather than the type

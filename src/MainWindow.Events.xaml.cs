@@ -141,7 +141,7 @@ namespace ThirdOrderIntercept
                             catch (Exception ex)
                             {
                                 // trap exception when trying to open table for editing
-                                enableUi(false, preserveSelection: true);
+                                enableUi(false, isBlur: true);
 
                                 ModalDialog.ShowModalDialog(
                                     "IconDialogError",
@@ -150,7 +150,7 @@ namespace ThirdOrderIntercept
                                     ModalDialog.ModalDialogType.OK,
                                     ModalDialog.ModalDialogButton.BUTTON_1);
 
-                                enableUi(true, preserveSelection: true);
+                                enableUi(true, isBlur: true);
                             }
 
                             break;
@@ -200,7 +200,7 @@ namespace ThirdOrderIntercept
                             catch (Exception ex)
                             {
                                 // trap exception when trying to open table for editing
-                                enableUi(false, preserveSelection: true);
+                                enableUi(false, isBlur: true);
 
                                 ModalDialog.ShowModalDialog(
                                     "IconDialogError",
@@ -209,7 +209,7 @@ namespace ThirdOrderIntercept
                                     ModalDialog.ModalDialogType.OK,
                                     ModalDialog.ModalDialogButton.BUTTON_1);
 
-                                enableUi(true, preserveSelection: true);
+                                enableUi(true, isBlur: true);
                                 // The method returns here, so Excel is not launched when the CSV
                                 // could not be written.
                                 return;
@@ -245,7 +245,7 @@ namespace ThirdOrderIntercept
             // turned off the prompt.
             if (isShouldSaveSetup && Settings.Default.askToSaveSetup)
             {
-                enableUi(false, preserveSelection: true);
+                enableUi(false, isBlur: true);
 
                 ModalDialog.ModalDialogButton result =
                 ModalDialog.ShowModalDialog(
@@ -289,7 +289,7 @@ namespace ThirdOrderIntercept
 
                 // The UI is enabled again only when the application keeps running, that is after
                 // Cancel or a cancelled save dialog.
-                enableUi(true, preserveSelection: true);
+                enableUi(true, isBlur: true);
             }
             else
                 System.Windows.Application.Current.MainWindow.Close();  // and trap "Closing" event
@@ -700,7 +700,7 @@ namespace ThirdOrderIntercept
         /// </summary>
         string xAxisLabelFormatter(double value)
         {
-            DisplayUtilities.FrequencyUnitsEnum frequencyUnits = DisplayUtilities.GetFrequencyUnitsFromValueInHz((int)value);
+            DisplayUtilities.FrequencyUnitsEnum frequencyUnits = DisplayUtilities.GetFrequencyUnitsFromValueInHz((long)value);
             double scaledValue = DisplayUtilities.ConvertToSelectedUnitsFromHz(frequencyUnits, value);
             string frequencyUnitsString = DisplayUtilities.GetFrequencyUnitsString(frequencyUnits, true);
 

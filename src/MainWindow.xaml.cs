@@ -15,6 +15,7 @@ using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Media;
 using System.Windows.Threading;
+using ThirdOrderIntercept.User_Controls;
 
 
 namespace ThirdOrderIntercept
@@ -258,7 +259,7 @@ namespace ThirdOrderIntercept
 
             // No connection attempts or readiness polls are made while the settings page is open,
             // so the address and port can be edited without a connection in progress.
-            if(tabControlMain.SelectedIndex != (int)TabControlMainPageEnum.settingsPage)
+            if(tabControlMain.SelectedIndex != (int)PageIndexEnum.PageSettings)
             {
                 switch (vnaConnectionState)
                 {
@@ -286,7 +287,7 @@ namespace ThirdOrderIntercept
                                     labelVnaInfo.Foreground = Brushes.Red;
                                     labelVnaInfo.Content = "VNA NOT CONNECTED";
 
-                                    tabControlMain.SelectedIndex = (int)TabControlMainPageEnum.waitingForVnaPage;
+                                    tabControlMain.SelectedIndex = (int)PageIndexEnum.PageWaitingForVna;
                                 }
                             }
                             catch (Exception exception)
@@ -296,7 +297,7 @@ namespace ThirdOrderIntercept
                                 labelVnaInfo.Foreground = Brushes.Red;
                                 labelVnaInfo.Content = "VNA NOT CONNECTED";
 
-                                tabControlMain.SelectedIndex = (int)TabControlMainPageEnum.waitingForVnaPage;
+                                tabControlMain.SelectedIndex = (int)PageIndexEnum.PageWaitingForVna;
                             }
 
                             break;
@@ -505,11 +506,11 @@ namespace ThirdOrderIntercept
                                 // Advance to the main tab.
                                 if (ThirdOrderIntercept.Properties.Settings.Default.dontShowIntroPage)
                                 {
-                                    tabControlMain.SelectedIndex = (int)TabControlMainPageEnum.step1Page;
+                                    tabControlMain.SelectedIndex = (int)PageIndexEnum.PageSetupMeasurement;
                                 }
                                 else
                                 {
-                                    tabControlMain.SelectedIndex = (int)TabControlMainPageEnum.introductionPage;
+                                    tabControlMain.SelectedIndex = (int)PageIndexEnum.PageIntroduction;
                                 }
                                 stepPanel.IsEnabled = true;
                             }
