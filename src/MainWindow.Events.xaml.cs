@@ -112,6 +112,10 @@ namespace ThirdOrderIntercept
                                 // reads document settings when it renders.
                                 document.UseCmykColor = true;
 
+                                // The Core build of PDFsharp finds Windows' own fonts (Arial, and
+                                // Courier New for MigraDoc's error font) only when told to.
+                                PdfSharp.Fonts.GlobalFontSettings.UseWindowsFontsUnderWindows = true;
+
                                 // The true argument is passed to the MigraDoc renderer as the
                                 // unicode flag.
                                 var printer = new MigraDoc.Rendering.PdfDocumentRenderer(true) { Document = document };
