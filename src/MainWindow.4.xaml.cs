@@ -209,9 +209,9 @@ namespace ThirdOrderIntercept
                 send(netStream, tcpClient, String.Format("SOURce{0}:AUXiliary:PORT {1}", vnaChannelNumber, 3), true);
                 send(netStream, tcpClient, String.Format("SOURce{0}:AUXiliary:FREQuency:STARt {1}", vnaChannelNumber, point.Tone2Freq), true);
                 send(netStream, tcpClient, String.Format("SOURce{0}:AUXiliary:FREQuency:STOP {1}", vnaChannelNumber, point.Tone2Freq), true);
-                // Marker 1 is switched off and marker 4 on before the four marker positions are
-                // written below.
-                send(netStream, tcpClient, String.Format("CALCulate{0}:SELected:MARKer{1}:STATe {2}", vnaChannelNumber, 1, "OFF"), true);
+                // Markers 1 and 4 are switched on before the four marker positions are written
+                // below; marker 1 reads the lower IM3 product.
+                send(netStream, tcpClient, String.Format("CALCulate{0}:SELected:MARKer{1}:STATe {2}", vnaChannelNumber, 1, "ON"), true);
                 send(netStream, tcpClient, String.Format("CALCulate{0}:SELected:MARKer{1}:STATe {2}", vnaChannelNumber, 4, "ON"), true);
                 // Set markers to the IM3 and Tone frequencies
                 send(netStream, tcpClient, String.Format("CALCulate{0}:MARKer{1}:X {2}", vnaChannelNumber, 1, point.LoImFreq), true);
