@@ -279,11 +279,9 @@ namespace ThirdOrderIntercept
             {
                 // InputPowerSelectionEnum.SELECTED_FROM_USER_LIST
 
-                Dispatcher.InvokeAsync(new Action(delegate ()
-                {
-                    setVnaPowerLevel(getSelectedSpectrumGraphInputPower());
-                }
-                ));
+                // The selection is read on the UI thread, and the level is sent from this worker,
+                // so its commands do not interleave with the worker's own on the shared socket.
+                setVnaPowerLevel(Dispatcher.Invoke(new Func<double>(getSelectedSpectrumGraphInputPower)));
             }
 
             send(netStream, tcpClient, String.Format("SOURce{0}:AUXiliary:PORT {1}", vnaChannelNumber, "3"), true);

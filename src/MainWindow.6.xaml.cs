@@ -74,16 +74,13 @@ namespace ThirdOrderIntercept
             {
               setVnaPowerLevel(inputPowerList[i].Value);
 
-              var inputPowerLevelIndex = 0;
+              // A copy of i for this level, since the callbacks below run later on the UI thread,
+              // when the loop may have moved i on.
+              var inputPowerLevelIndex = i;
 
-              // inputPowerLevelIndex is set on the UI thread, so it stays 0 until this callback
-              // runs; the plotting callback queued later for this level reads it, and dispatcher
-              // order puts this callback first.
               Dispatcher.InvokeAsync(() =>
               {
-                inputPowerLevelIndex = i;
-
-                comboBoxResultsInputPower.SelectedIndex = i;
+                comboBoxResultsInputPower.SelectedIndex = inputPowerLevelIndex;
               });
 
               foreach (var measurementPointItem in inputPowerList[i].MeasurementPointList)
@@ -482,11 +479,13 @@ namespace ThirdOrderIntercept
           this.tcpClient.Close();
         }
 
-        // Blocks until readStream has handled the closed socket and cleared the flag.
-        while (isCancelReadStream)
+        // Blocks until readStream has handled the closed socket and cleared the flag, or until a
+        // read that ended before the flag was set has cleared isReadingStream instead.
+        while (isCancelReadStream && isReadingStream)
         {
 
         }
+        this.isCancelReadStream = false;
       }
     }
 

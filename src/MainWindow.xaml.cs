@@ -97,8 +97,8 @@ namespace ThirdOrderIntercept
         const string defaultIpAddress = "127.0.0.1";
         const int defaultPort = 5025;
 
-        bool isReadingStream = false;
-        bool isCancelReadStream = false;
+        volatile bool isReadingStream = false;
+        volatile bool isCancelReadStream = false;
 
         bool isSpectrumBackgroundWorkerCanceled = false;
         bool isvnaIp3MeasurementBackgroundWorkerCanceled = false;
