@@ -290,32 +290,50 @@ namespace ThirdOrderIntercept
                 // after the application closes and reopens
                 Settings.Default.exportFileDirectoryTargetPath = System.IO.Path.GetDirectoryName(exportFileDialog.FileName);
                 Settings.Default.Save();
-                // Create a stream, to contain the image data
-                using (var stream = System.IO.File.Create(exportFileDialog.FileName))
+                // A file that cannot be written, for example one still open in a viewer, shows the
+                // error dialog instead of ending the application.
+                try
                 {
-                    // Export the image as PDF, PNG, or SVG 
-                    switch (exportFileDialog.FilterIndex)
+                    // Create a stream, to contain the image data
+                    using (var stream = System.IO.File.Create(exportFileDialog.FileName))
                     {
-                        case 1:
-                            // All three formats export at 600 by 400. Only PNG gets an explicit
-                            // white background.
-                            var ExporterPdf = new OxyPlot.PdfExporter { Width = 600, Height = 400 };
-                            ExporterPdf.Export(SpectrumGraphModel, stream);
-                            break;
-                        case 2:
-                            var ExporterPng = new OxyPlot.Wpf.PngExporter { Width = 600, Height = 400, Background = OxyPlot.OxyColors.White };
-                            ExporterPng.Export(SpectrumGraphModel, stream);
-                            break;
-                        case 3:
-                            var ExporterSvg = new OxyPlot.SvgExporter { Width = 600, Height = 400 };
-                            ExporterSvg.Export(SpectrumGraphModel, stream);
-                            break;
-                        default:
-                            break;
+                        // Export the image as PDF, PNG, or SVG 
+                        switch (exportFileDialog.FilterIndex)
+                        {
+                            case 1:
+                                // All three formats export at 600 by 400. Only PNG gets an explicit
+                                // white background.
+                                var ExporterPdf = new OxyPlot.PdfExporter { Width = 600, Height = 400 };
+                                ExporterPdf.Export(SpectrumGraphModel, stream);
+                                break;
+                            case 2:
+                                var ExporterPng = new OxyPlot.Wpf.PngExporter { Width = 600, Height = 400, Background = OxyPlot.OxyColors.White };
+                                ExporterPng.Export(SpectrumGraphModel, stream);
+                                break;
+                            case 3:
+                                var ExporterSvg = new OxyPlot.SvgExporter { Width = 600, Height = 400 };
+                                ExporterSvg.Export(SpectrumGraphModel, stream);
+                                break;
+                            default:
+                                break;
+                        }
                     }
+                    // Open the exported image file using the default application for the image type
+                    System.Diagnostics.Process.Start(exportFileDialog.FileName);
                 }
-                // Open the exported image file using the default application for the image type
-                System.Diagnostics.Process.Start(exportFileDialog.FileName);
+                catch (Exception ex)
+                {
+                    enableUi(false, isBlur: true);
+
+                    ModalDialog.ShowModalDialog(
+                        "IconDialogError",
+                        "COULD NOT EXPORT",
+                        $"The graph could not be exported due to the following error:{Environment.NewLine}{ex.Message}",
+                        ModalDialog.ModalDialogType.OK,
+                        ModalDialog.ModalDialogButton.BUTTON_1);
+
+                    enableUi(true, isBlur: true);
+                }
             }
         }
 
@@ -481,8 +499,8 @@ namespace ThirdOrderIntercept
 
         private void buttonRepeatIp3Measurement_Click(object sender, RoutedEventArgs e)
         {
-            // Toggles continuous mode. Turning it on starts a run immediately. Turning it off only
-            // changes the button style, so the current run goes on to completion.
+            // Toggles continuous mode. Turning it on starts a run unless one is running. Turning it
+            // off only changes the button style, so the current run goes on to completion.
             isThirdOrderInterceptMeasurementContinuous = !isThirdOrderInterceptMeasurementContinuous;
             if (isThirdOrderInterceptMeasurementContinuous)
             {
@@ -490,7 +508,11 @@ namespace ThirdOrderIntercept
                 this.buttonStartIp3Measurement.IsEnabled = false;
                 this.buttonStopIp3Measurement.IsEnabled = true;
                 this.comboBoxResultsInputPower.IsEnabled = false;
-                startThirdOrderInterceptMeasurement();
+                // A run already in progress keeps its lists and graph and goes on repeating.
+                if (!vnaIp3MeasurementBackgroundWorker.IsBusy)
+                {
+                    startThirdOrderInterceptMeasurement();
+                }
             }
             else
             {
