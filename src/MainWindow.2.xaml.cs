@@ -72,6 +72,8 @@ namespace ThirdOrderIntercept
                     catch (Exception ex)
                     {
                         logger.Info(ex, "parsing if bandwidth");
+                        // An unreadable reply leaves the configured value as it is.
+                        parameterValue = configuration.IfBandwidth;
                     }
                     if (parameterValue != configuration.IfBandwidth)
                     {
@@ -88,6 +90,7 @@ namespace ThirdOrderIntercept
                     catch (Exception ex)
                     {
                         logger.Info(ex, "parsing number of sweep points");
+                        numberOfPoints = configuration.NumberOfPoints;
                     }
                     if (numberOfPoints != configuration.NumberOfPoints)
                     {
@@ -104,6 +107,7 @@ namespace ThirdOrderIntercept
                     catch (Exception ex)
                     {
                         logger.Info(ex, "parsing power level");
+                        parameterValue = configuration.DutGain;
                     }
                     if (parameterValue != configuration.DutGain)
                     {
@@ -222,6 +226,8 @@ namespace ThirdOrderIntercept
             catch (Exception ex)
             {
                 logger.Info(ex, "parsing start frequency");
+                // An unreadable reply leaves the configured value as it is.
+                parameterValue = configuration.StartingCenterFrequency - configuration.FrequencyOffset;
             }
 
             // The instrument start frequency is the lower tone, so the starting center frequency
@@ -257,6 +263,7 @@ namespace ThirdOrderIntercept
             catch (Exception ex)
             {
                 logger.Info(ex, "parsing start frequency");
+                parameterValue = configuration.EndingCenterFrequency + configuration.FrequencyOffset;
             }
 
             // The instrument stop frequency is the upper tone, so the ending center frequency sits
@@ -819,6 +826,9 @@ namespace ThirdOrderIntercept
         /// <param name="e">Not used.</param>
         private void radioButtonStartingCenterFrequencyUnits_Checked(object sender, RoutedEventArgs e)
         {
+            // The box still shows a typed value in the units checked before this change.
+            DisplayUtilities.FrequencyUnitsEnum previousUnits = configuration.StartingCenterFrequencyUnits;
+
             if (radioButtonStartingCenterFrequencyUnits_kHz.IsChecked == true)
             {
                 configuration.StartingCenterFrequencyUnits = DisplayUtilities.FrequencyUnitsEnum.FREQUENCY_UNITS_KHZ;
@@ -843,7 +853,7 @@ namespace ThirdOrderIntercept
             {
                 isStartingCenterFrequencyEditCompleteWasProcessed = false;
 
-                configuration.StartingCenterFrequency = DisplayUtilities.ConvertToHzFromSelectedUnits(configuration.StartingCenterFrequencyUnits, (double)textBoxStartingCenterFrequency.Value);
+                configuration.StartingCenterFrequency = DisplayUtilities.ConvertToHzFromSelectedUnits(previousUnits, (double)textBoxStartingCenterFrequency.Value);
 
                 // The ending center frequency is raised to match the start, so the start never
                 // exceeds the end.

@@ -19,6 +19,9 @@ namespace ThirdOrderIntercept
         /// <param name="e">Event arguments</param>
         private void radioButtonEndingCenterFrequencyUnits_Checked(object sender, RoutedEventArgs e)
         {
+            // The box still shows a typed value in the units checked before this change.
+            BrateLor.DisplayUtilities.FrequencyUnitsEnum previousUnits = configuration.EndingCenterFrequencyUnits;
+
             // Get the radio button that is checked and update controls accordingly
             //
             if (radioButtonEndingCenterFrequencyUnits_kHz.IsChecked == true)
@@ -41,9 +44,9 @@ namespace ThirdOrderIntercept
             if (this.isEndingCenterFrequencyEditCompleteWasProcessed == true && !this.textBoxEndingCenterFrequency.IsEnterWasPressed)
             {
                 this.isEndingCenterFrequencyEditCompleteWasProcessed = false;
-                // The typed number is read in the newly checked units, so 550 typed before
-                // switching to GHz becomes 550 GHz in hertz here.
-                configuration.EndingCenterFrequency = BrateLor.DisplayUtilities.ConvertToHzFromSelectedUnits(configuration.EndingCenterFrequencyUnits,
+                // The typed number is read in the units it was typed in, so 550 typed in MHz
+                // before switching to GHz stays 550 MHz in hertz here.
+                configuration.EndingCenterFrequency = BrateLor.DisplayUtilities.ConvertToHzFromSelectedUnits(previousUnits,
                                                                                                          textBoxEndingCenterFrequency.Value);
 
                 // Keeps the rule that the starting center frequency never exceeds the ending one
@@ -78,6 +81,9 @@ namespace ThirdOrderIntercept
         /// <param name="e">Event arguments</param>
         private void radioButtonFrequencyOffsetUnits_Checked(object sender, RoutedEventArgs e)
         {
+            // The box still shows a typed value in the units checked before this change.
+            BrateLor.DisplayUtilities.FrequencyUnitsEnum previousUnits = configuration.FrequencyOffsetUnits;
+
             // Get the radio button that is checked and update the candidate units buffer
             //
             if (radioButtonFrequencyOffsetUnits_Hz.IsChecked == true)
@@ -98,7 +104,7 @@ namespace ThirdOrderIntercept
             if (this.isFrequencyOffsetEditCompleteWasProcessed == true && !this.textBoxFrequencyOffset.IsEnterWasPressed)
             {
                 this.isFrequencyOffsetEditCompleteWasProcessed = false;
-                configuration.FrequencyOffset = BrateLor.DisplayUtilities.ConvertToHzFromSelectedUnits(configuration.FrequencyOffsetUnits,
+                configuration.FrequencyOffset = BrateLor.DisplayUtilities.ConvertToHzFromSelectedUnits(previousUnits,
                                                                                                              textBoxFrequencyOffset.Value);
                 updateDefaultButtonsEnabledState();
             }
@@ -124,6 +130,9 @@ namespace ThirdOrderIntercept
         /// <param name="e">Event arguments</param>
         private void radioButtonIfBandwidthUnits_Checked(object sender, RoutedEventArgs e)
         {
+            // The box still shows a typed value in the units checked before this change.
+            BrateLor.DisplayUtilities.FrequencyUnitsEnum previousUnits = configuration.IfBandwidthUnits;
+
             // Get the radio button that is checked and update the candidate units buffer
             //
             if (radioButtonIfBandwidthUnits_Hz.IsChecked == true)
@@ -143,7 +152,7 @@ namespace ThirdOrderIntercept
             if (this.isIfBandwidthFrequencyEditCompleteWasProcessed == true && !this.textBoxIfBandwidth.IsEnterWasPressed)
             {
                 this.isIfBandwidthFrequencyEditCompleteWasProcessed = false;
-                configuration.IfBandwidth = BrateLor.DisplayUtilities.ConvertToHzFromSelectedUnits(configuration.IfBandwidthUnits,
+                configuration.IfBandwidth = BrateLor.DisplayUtilities.ConvertToHzFromSelectedUnits(previousUnits,
                                                                                                              this.textBoxIfBandwidth.Value);
                 updateDefaultButtonsEnabledState();
             }
@@ -877,8 +886,8 @@ namespace ThirdOrderIntercept
                 try
                 {
                     // The analyzer is reconfigured only when the file has an intercept settings
-                    // section. Errors in reading are logged, and the analyzer keeps the setup
-                    // already loaded.
+                    // section. Errors in reading are logged and shown, and the analyzer keeps the
+                    // setup already loaded.
                     if (this.configuration.Read(openConfigurationFileDialog.FileName))
                     {
                         if (configuration.IsIp3SettingsSectionFound)
@@ -902,6 +911,11 @@ namespace ThirdOrderIntercept
                 catch (Exception ex)
                 {
                     logger.Error(ex, "reading vna configuration file");
+
+                    this.enableUi(false, true);
+                    this.ModalDialog.ShowModalDialog("IconDialogError", "COULD NOT LOAD", $"The Third Order Intercept configuration could not be read due to the following error:{Environment.NewLine}{ex.Message}",
+                                                     User_Controls.ModalDialog.ModalDialogType.OK, User_Controls.ModalDialog.ModalDialogButton.BUTTON_1);
+                    this.enableUi(true, true);
                 }
             }
         }
@@ -944,15 +958,22 @@ namespace ThirdOrderIntercept
             try
             {
                 // The analyzer model and the saved IP address and port are appended along with the
-                // settings, and errors are only logged.
+                // settings, and errors are logged and shown.
                 this.configuration.Append(saveConfigurationFileDialog.FileName, this.vna, Properties.Settings.Default.ipAddress, Properties.Settings.Default.portNumber);
             }
             catch (Exception e)
             {
                 logger.Error(e, "appending vna configuration file");
+
+                this.enableUi(false, true);
+                this.ModalDialog.ShowModalDialog("IconDialogError", "COULD NOT SAVE", $"The Third Order Intercept configuration could not be saved due to the following error:{Environment.NewLine}{e.Message}",
+                                                 User_Controls.ModalDialog.ModalDialogType.OK, User_Controls.ModalDialog.ModalDialogButton.BUTTON_1);
+                this.enableUi(true, true);
+                // The settings are still unsaved, so the save-needed flag stays set.
+                return;
             }
 
-            // The save-needed flag is cleared even when appending fails.
+            // The save-needed flag is cleared once the settings are appended.
             this.isShouldSaveSetup = false;
         }
     }
