@@ -126,11 +126,11 @@ namespace ThirdOrderIntercept
                 lineAnnotation.Type = LineAnnotationType.Vertical;
                 lineAnnotation.LineStyle = LineStyle.Solid;
                 lineAnnotation.Color = color;
-                if (x != double.NaN)
+                if (!double.IsNaN(x))
                 {
                     lineAnnotation.X = x;
                 }
-                if (y != double.NaN)
+                if (!double.IsNaN(y))
                 {
                     this.y = y;
                 }

@@ -50,30 +50,48 @@ namespace ThirdOrderIntercept
                     Settings.Default.exportFileDirectoryTargetPath = Path.GetDirectoryName(exportFileDialog.FileName);
                     Settings.Default.Save();
 
-                    // File.Create overwrites an existing file. Every exporter writes at a fixed
-                    // 600 x 400 size, so all three formats have the same dimensions.
-                    using (Stream stream = File.Create(exportFileDialog.FileName))
+                    // A file that cannot be written, for example one still open in a viewer, shows
+                    // the error dialog instead of ending the application.
+                    try
                     {
-                        switch (exportFileDialog.FilterIndex)
+                        // File.Create overwrites an existing file. Every exporter writes at a fixed
+                        // 600 x 400 size, so all three formats have the same dimensions.
+                        using (Stream stream = File.Create(exportFileDialog.FileName))
                         {
-                            case 1:
-                                new OxyPlot.PdfExporter { Width = 600, Height = 400 }.Export(ThirdOrderInterceptGraphModel, stream);
-                                break;
+                            switch (exportFileDialog.FilterIndex)
+                            {
+                                case 1:
+                                    new OxyPlot.PdfExporter { Width = 600, Height = 400 }.Export(ThirdOrderInterceptGraphModel, stream);
+                                    break;
 
-                            case 2:
-                                // The white background is set explicitly so the PNG is not
-                                // transparent behind the dark plot colours.
-                                new OxyPlot.Wpf.PngExporter { Width = 600, Height = 400, Background = OxyPlot.OxyColors.White }.Export(ThirdOrderInterceptGraphModel, stream);
-                                break;
+                                case 2:
+                                    // The white background is set explicitly so the PNG is not
+                                    // transparent behind the dark plot colours.
+                                    new OxyPlot.Wpf.PngExporter { Width = 600, Height = 400, Background = OxyPlot.OxyColors.White }.Export(ThirdOrderInterceptGraphModel, stream);
+                                    break;
 
-                            case 3:
-                                new OxyPlot.SvgExporter { Width = 600, Height = 400 }.Export(ThirdOrderInterceptGraphModel, stream);
-                                break;
+                                case 3:
+                                    new OxyPlot.SvgExporter { Width = 600, Height = 400 }.Export(ThirdOrderInterceptGraphModel, stream);
+                                    break;
+                            }
                         }
+                        // The exported file opens in whatever application Windows associates with its
+                        // extension.
+                        Process.Start(exportFileDialog.FileName);
                     }
-                    // The exported file opens in whatever application Windows associates with its
-                    // extension.
-                    Process.Start(exportFileDialog.FileName);
+                    catch (Exception ex)
+                    {
+                        enableUi(false, isBlur: true);
+
+                        ModalDialog.ShowModalDialog(
+                            "IconDialogError",
+                            "COULD NOT EXPORT",
+                            $"The graph could not be exported due to the following error:{Environment.NewLine}{ex.Message}",
+                            ModalDialog.ModalDialogType.OK,
+                            ModalDialog.ModalDialogButton.BUTTON_1);
+
+                        enableUi(true, isBlur: true);
+                    }
                 }
             }
             else
@@ -220,11 +238,12 @@ namespace ThirdOrderIntercept
                             }
 
                             // try to open the CSV in Excel
+                            Microsoft.Office.Interop.Excel.Application xl = null;
                             try
                             {
                                 // Excel is optional. Any failure is only traced, and the CSV file
                                 // already on disk stays as it is.
-                                Microsoft.Office.Interop.Excel.Application xl = new Microsoft.Office.Interop.Excel.Application();
+                                xl = new Microsoft.Office.Interop.Excel.Application();
                                 Microsoft.Office.Interop.Excel.Workbook xlWorkbook = xl.Workbooks.Open(exportFileDialog.FileName, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                                 var xlWorkSheet = (xlWorkbook.Worksheets[1] as Microsoft.Office.Interop.Excel.Worksheet);
                                 // Columns are auto-fitted so the long header names are readable
@@ -235,6 +254,12 @@ namespace ThirdOrderIntercept
                             catch (Exception ex)
                             {
                                 logger.Trace(ex);
+                                // An Excel started but never shown is closed, so it does not keep
+                                // running unseen.
+                                if (xl != null)
+                                {
+                                    xl.Quit();
+                                }
                             }
 
                             break;

@@ -269,7 +269,11 @@ namespace ThirdOrderIntercept
                     default:
                         {
                             // A new client is made on every attempt. A failed or timed-out client
-                            // from an earlier tick is not reused.
+                            // from an earlier tick is not reused; it is closed here.
+                            if (tcpClient != null)
+                            {
+                                tcpClient.Close();
+                            }
                             tcpClient = new TcpClient();
 
                             try

@@ -30,6 +30,14 @@ namespace Microsoft.Office.Interop.Excel
                 visible = value;
             }
         }
+
+        /// <summary>
+        /// Closes the workbooks; none of them is opened any more.
+        /// </summary>
+        public void Quit()
+        {
+            Workbooks.Opened.Clear();
+        }
     }
 
     public class Workbooks
