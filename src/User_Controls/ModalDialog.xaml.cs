@@ -203,6 +203,8 @@ namespace ThirdOrderIntercept.User_Controls
 
             // We wait here until the button was pressed. 
             _hideRequest = false;
+            // A dialog closed without a button returns BUTTON_NONE, not an earlier dialog's choice.
+            _result = ModalDialogButton.BUTTON_NONE;
 
             // Blocks the caller until a button or CancelModalDialog sets _hideRequest; the UI
             // stays responsive because each pass pumps the dispatcher. The loop also ends if the
@@ -225,9 +227,8 @@ namespace ThirdOrderIntercept.User_Controls
                 Thread.Sleep(20);
             }
 
-            // _result is never reset to BUTTON_NONE when a dialog is shown, so a second dialog
-            // that is cancelled or cut short by shutdown returns the button pressed in the
-            // previous one.
+            // _result holds the button pressed in this dialog, or BUTTON_NONE when it was
+            // cancelled or cut short by shutdown.
             return _result;
         }
 
