@@ -96,6 +96,7 @@ namespace ThirdOrderIntercept.User_Controls
 
 
         private bool _negativeEntryAllowed;
+        private bool _isTextCommitted;
 
 
         public NumericDoubleTextBox()
@@ -112,8 +113,9 @@ namespace ThirdOrderIntercept.User_Controls
             // Only a single-character culture separator is supported, since Convert.ToChar throws
             // on a longer string.
             var decimalSeparator = Convert.ToChar(Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
-            // Convert.ToChar throws unless e.Text is exactly one character.
-            var input = Convert.ToChar(e.Text);
+            // Text of other than one character, such as an input method composition, is taken as
+            // '\0' and so rejected below.
+            var input = e.Text.Length == 1 ? e.Text[0] : '\0';
             var textBox = e.OriginalSource as TextBox;
             // When the whole text is selected, the keystroke replaces everything, so the position
             // and duplicate checks are bypassed.
@@ -170,7 +172,9 @@ namespace ThirdOrderIntercept.User_Controls
             // caret. Leading and trailing whitespace is dropped.
             var value = Convert.ToString(e.DataObject.GetData(DataFormats.Text)).Trim();
             processText(value);
+            _isTextCommitted = true;
             removeFocus();
+            _isTextCommitted = false;
             // Cancelling the paste keeps the raw clipboard text out of the box; the formatted
             // result from processText stays.
             e.CancelCommand();
@@ -224,7 +228,10 @@ namespace ThirdOrderIntercept.User_Controls
         private void textBox_LostFocus(object sender, RoutedEventArgs e)
         {
             var textBox = e.OriginalSource as TextBox;
-            processText(textBox.Text);
+            // Enter and paste commit the text before they move the focus away, so the focus loss
+            // they cause does not commit it a second time.
+            if (!_isTextCommitted)
+                processText(textBox.Text);
         }
 
 
@@ -233,9 +240,11 @@ namespace ThirdOrderIntercept.User_Controls
             if (e.Key == Key.Return)
             {
                 var textBox = e.OriginalSource as TextBox;
-                processText(textBox.Text);
-                removeFocus();
                 IsEnterWasPressed = true;
+                processText(textBox.Text);
+                _isTextCommitted = true;
+                removeFocus();
+                _isTextCommitted = false;
                 e.Handled = true;
             }
 

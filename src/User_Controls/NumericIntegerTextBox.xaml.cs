@@ -40,10 +40,10 @@ namespace ThirdOrderIntercept.User_Controls
             set
             {
                 _maxValue = value;
-                // MaxLength becomes the digit count of the maximum, e.g. 9999 gives floor(3.9996 +
-                // 1) = 4. This count leaves no room for a sign, and it also overwrites any
-                // MaxLength set earlier.
-                _maxLength = (int)Math.Floor(Math.Log10(Math.Abs(_maxValue)) + 1);
+                // MaxLength becomes the length of the longer of the maximum and the minimum set
+                // before it, sign included, e.g. 9999 gives 4 and a minimum of -9999 gives 5. It
+                // also overwrites any MaxLength set earlier.
+                _maxLength = Math.Max(_maxValue.ToString().Length, _minValue.ToString().Length);
                 TextBox.MaxLength = _maxLength;
             }
         }
@@ -88,6 +88,7 @@ namespace ThirdOrderIntercept.User_Controls
 
 
         private bool _negativeEntryAllowed;
+        private bool _isTextCommitted;
 
 
         public NumericIntegerTextBox()
@@ -101,8 +102,9 @@ namespace ThirdOrderIntercept.User_Controls
 
         private void textBox_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
-            // Convert.ToChar throws unless e.Text is exactly one character.
-            var input = Convert.ToChar(e.Text);
+            // Text of other than one character, such as an input method composition, is taken as
+            // '\0' and so rejected below.
+            var input = e.Text.Length == 1 ? e.Text[0] : '\0';
             var textBox = e.OriginalSource as TextBox;
             // With the whole text selected, any digit or an allowed sign replaces it, regardless
             // of the caret.
@@ -146,7 +148,9 @@ namespace ThirdOrderIntercept.User_Controls
             // Pasted text replaces the whole value rather than inserting at the caret.
             var value = Convert.ToString(e.DataObject.GetData(DataFormats.Text)).Trim();
             processText(value);
+            _isTextCommitted = true;
             removeFocus();
+            _isTextCommitted = false;
             // The paste is cancelled so that only the formatted result of processText remains.
             e.CancelCommand();
         }
@@ -197,7 +201,10 @@ namespace ThirdOrderIntercept.User_Controls
         private void textBox_LostFocus(object sender, RoutedEventArgs e)
         {
             var textBox = e.OriginalSource as TextBox;
-            processText(textBox.Text);
+            // Enter and paste commit the text before they move the focus away, so the focus loss
+            // they cause does not commit it a second time.
+            if (!_isTextCommitted)
+                processText(textBox.Text);
         }
 
 
@@ -206,9 +213,11 @@ namespace ThirdOrderIntercept.User_Controls
             if (e.Key == Key.Return)
             {
                 var textBox = e.OriginalSource as TextBox;
-                processText(textBox.Text);
-                removeFocus();
                 IsEnterWasPressed = true;
+                processText(textBox.Text);
+                _isTextCommitted = true;
+                removeFocus();
+                _isTextCommitted = false;
                 e.Handled = true;
             }
 
