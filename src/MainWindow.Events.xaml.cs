@@ -241,7 +241,7 @@ namespace ThirdOrderIntercept
                             Microsoft.Office.Interop.Excel.Application xl = null;
                             try
                             {
-                                // Excel is optional. Any failure is only traced, and the CSV file
+                                // Excel is optional. Any failure is traced, and the CSV file
                                 // already on disk stays as it is.
                                 xl = new Microsoft.Office.Interop.Excel.Application();
                                 Microsoft.Office.Interop.Excel.Workbook xlWorkbook = xl.Workbooks.Open(exportFileDialog.FileName, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
