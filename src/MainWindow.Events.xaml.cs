@@ -334,8 +334,7 @@ namespace ThirdOrderIntercept
             ipMaskedTextBox.SetIpAddress(Settings.Default.ipAddress);
             portMaskedTextBox.Value = Settings.Default.portNumber;
 
-            // Tab index 9 is the settings tab.
-            tabControlMain.SelectedIndex = 9;
+            tabControlMain.SelectedIndex = indexOfSettingsPage;
         }
 
 
@@ -383,12 +382,12 @@ namespace ThirdOrderIntercept
             }
             Settings.Default.Save();
 
-            // After a network change the app goes to tab 0 instead of the tab the user came from.
+            // After a network change the app goes to the waiting page instead of the tab the user came from.
             // It closes the current stream and client and restarts the readiness timer, which
             // reconnects with the new address and port.
             if (networkParametersChanged)
             {
-                tabControlMain.SelectedIndex = 0;
+                tabControlMain.SelectedIndex = (int)PageIndexEnum.PageWaitingForVna;
 
                 // only close this if its open. We supported swtiiching network settings after
                 // we have connected successfully.

@@ -349,7 +349,7 @@ namespace ThirdOrderIntercept
             // nothing.
             if (!timerVnaReady.IsEnabled)
             {
-              tabControlMain.SelectedIndex = 0;
+              tabControlMain.SelectedIndex = (int)PageIndexEnum.PageWaitingForVna;
 
               if (netStream != null)
               {
@@ -438,7 +438,7 @@ namespace ThirdOrderIntercept
             {
               if (!timerVnaReady.IsEnabled)
               {
-                tabControlMain.SelectedIndex = 0;
+                tabControlMain.SelectedIndex = (int)PageIndexEnum.PageWaitingForVna;
 
                 if (this.netStream != null)
                 {

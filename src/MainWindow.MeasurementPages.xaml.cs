@@ -365,9 +365,9 @@ namespace ThirdOrderIntercept
                     ModalDialog.ModalDialogType.CUSTOM_2_BUTTONS, ModalDialog.ModalDialogButton.BUTTON_1,
                     true, "Setup", "OK", "Button 3") == ModalDialog.ModalDialogButton.BUTTON_1)
                 {
-                    // Setup switches to tab 2, the frequency setup page. OK re-checks the step 7
+                    // Setup switches to the frequency setup page. OK re-checks the step 7
                     // panel, keeping the user on the current step.
-                    tabControlMain.SelectedIndex = 2;
+                    tabControlMain.SelectedIndex = indexOfSetupMeasurementPage;
                 }
                 else
                 {
@@ -377,8 +377,7 @@ namespace ThirdOrderIntercept
             }
             else
             {
-                // Tab 8 is the results page.
-                tabControlMain.SelectedIndex = 8;
+                tabControlMain.SelectedIndex = indexOfResultsPage;
             }
         }
 

@@ -32,19 +32,19 @@ namespace ThirdOrderIntercept
         /// <param name="e">Not used.</param>
         private void timerStatusUpdate_Tick(object sender, EventArgs e)
         {
-            // No settings are polled on the intro, settings or help pages, or when the instrument
-            // is not connected and ready. Only the help page still issues a query.
-            if (tabControlMain.SelectedIndex == 0 ||
+            // No settings are polled on the waiting, settings or introduction pages, or when the
+            // instrument is not connected and ready. Only the introduction page still issues a query.
+            if (tabControlMain.SelectedIndex == (int)PageIndexEnum.PageWaitingForVna ||
                 tabControlMain.SelectedIndex == indexOfSettingsPage ||
-                tabControlMain.SelectedIndex == indexOfHelpPage ||
+                tabControlMain.SelectedIndex == indexOfIntroductionPage ||
                 vnaConnectionState != VnaConnectionStateEnum.CONNECTED_READY)
             {
                 hideMessagePanel();
-                // On the help page, query the vna identification string.
+                // On the introduction page, query the vna identification string.
 
-                if (tabControlMain.SelectedIndex == indexOfHelpPage)
+                if (tabControlMain.SelectedIndex == indexOfIntroductionPage)
                 {
-                    // The identification string shown on the help page is refreshed on every tick
+                    // The identification string shown on the introduction page is refreshed on every tick
                     // while that page is open.
                     vna.idnString = sendReceive(netStream, tcpClient, "*IDN?");
                 }
@@ -54,7 +54,7 @@ namespace ThirdOrderIntercept
                 !vnaSpectrumMeasurementBackgroundWorker.IsBusy &&
                 !vnaIp3MeasurementBackgroundWorker.IsBusy)
             {
-                if (tabControlMain.SelectedIndex == indexOfConnectPage)
+                if (tabControlMain.SelectedIndex == indexOfSetupMeasurementPage)
                 {
                     bool configurationChanged = false;
                     string data = "";
@@ -136,13 +136,13 @@ namespace ThirdOrderIntercept
                     updateMessagePanel();
                 }
 
-                // On the connection, setup, calibration, spectrum and results pages, update displayed vna receiver and power calibration states.
+                // On the setup, power combiner, calibration, DUT and results pages, update displayed vna receiver and power calibration states.
 
-                if ((tabControlMain.SelectedIndex == indexOfConnectPage) ||
-                    (tabControlMain.SelectedIndex == indexOfMeasurementParametersPage) ||
+                if ((tabControlMain.SelectedIndex == indexOfSetupMeasurementPage) ||
+                    (tabControlMain.SelectedIndex == indexOfConnectPowerCombinerPage) ||
                     (tabControlMain.SelectedIndex == indexOfCalibrateVnaPortPowerPage) ||
                     (tabControlMain.SelectedIndex == indexOfCalibrateVnaReceiverPage) ||
-                    (tabControlMain.SelectedIndex == indexOfSpectrumPage) ||
+                    (tabControlMain.SelectedIndex == indexOfConnectDutPage) ||
                     (tabControlMain.SelectedIndex == indexOfResultsPage))
                 {
                     // Query for VNA receiver calibration state, and override existing state.
@@ -203,7 +203,7 @@ namespace ThirdOrderIntercept
                     updateMessagePanel();
                 }
                 else
-                if (tabControlMain.SelectedIndex == indexOfMeasurementPage)
+                if (tabControlMain.SelectedIndex == indexOfViewSpectrumPage)
                 {
                     updateMessagePanel();
                 }
@@ -306,7 +306,7 @@ namespace ThirdOrderIntercept
         private void updateStepPanel()
         {
             // When the intro page is turned off, its step button is collapsed. The Back button on
-            // the connect page is hidden for the same reason.
+            // the setup measurement page is hidden for the same reason.
             if (Properties.Settings.Default.dontShowIntroPage)
             {
                 radioButtonStepPanel_1.Visibility = Visibility.Collapsed;
@@ -318,18 +318,18 @@ namespace ThirdOrderIntercept
 
             switch (tabControlMain.SelectedIndex)
             {
-                case indexOfHelpPage:
+                case indexOfIntroductionPage:
                     hideMessagePanel();
                     radioButtonStepPanel_1.IsEnabled = true;
                     radioButtonStepPanel_1.IsChecked = true;
                     radioButtonStepPanel_2.IsEnabled = true;
                     break;
-                case indexOfConnectPage:
+                case indexOfSetupMeasurementPage:
                     radioButtonStepPanel_2.IsEnabled = true;
                     radioButtonStepPanel_2.IsChecked = true;
                     radioButtonStepPanel_3.IsEnabled = true;
                     break;
-                case indexOfMeasurementParametersPage:
+                case indexOfConnectPowerCombinerPage:
                     radioButtonStepPanel_3.IsEnabled = true;
                     radioButtonStepPanel_3.IsChecked = true;
                     radioButtonStepPanel_4.IsEnabled = true;
@@ -344,12 +344,12 @@ namespace ThirdOrderIntercept
                     radioButtonStepPanel_5.IsChecked = true;
                     radioButtonStepPanel_6.IsEnabled = true;
                     break;
-                case indexOfSpectrumPage:
+                case indexOfConnectDutPage:
                     radioButtonStepPanel_6.IsEnabled = true;
                     radioButtonStepPanel_6.IsChecked = true;
                     radioButtonStepPanel_7.IsEnabled = true;
                     break;
-                case indexOfMeasurementPage:
+                case indexOfViewSpectrumPage:
                     radioButtonStepPanel_7.IsEnabled = true;
                     radioButtonStepPanel_7.IsChecked = true;
                     radioButtonStepPanel_8.IsEnabled = true;
@@ -406,17 +406,17 @@ namespace ThirdOrderIntercept
                 {
                     if (radioButtonStepPanel_1.IsChecked == true)
                     {
-                        tabControlMain.SelectedIndex = indexOfHelpPage;
+                        tabControlMain.SelectedIndex = indexOfIntroductionPage;
                     }
                     else
                     if (radioButtonStepPanel_2.IsChecked == true)
                     {
-                        tabControlMain.SelectedIndex = indexOfConnectPage;
+                        tabControlMain.SelectedIndex = indexOfSetupMeasurementPage;
                     }
                     else
                     if (radioButtonStepPanel_3.IsChecked == true)
                     {
-                        tabControlMain.SelectedIndex = indexOfMeasurementParametersPage;
+                        tabControlMain.SelectedIndex = indexOfConnectPowerCombinerPage;
                     }
                     else
                     if (radioButtonStepPanel_4.IsChecked == true)
@@ -431,12 +431,12 @@ namespace ThirdOrderIntercept
                     else
                     if (radioButtonStepPanel_6.IsChecked == true)
                     {
-                        tabControlMain.SelectedIndex = indexOfSpectrumPage;
+                        tabControlMain.SelectedIndex = indexOfConnectDutPage;
                     }
                     else
                     if (radioButtonStepPanel_7.IsChecked == true)
                     {
-                        tabControlMain.SelectedIndex = indexOfMeasurementPage;
+                        tabControlMain.SelectedIndex = indexOfViewSpectrumPage;
                     }
                     else
                     if (radioButtonStepPanel_8.IsChecked == true)
@@ -488,10 +488,10 @@ namespace ThirdOrderIntercept
             // previousMainTabControlSelectedIndex is overwritten in the selection-changed handler.
             switch (previousMainTabControlSelectedIndex)
             {
-                // Leaving the measurement page cancels the stream read, then presets and
+                // Leaving the spectrum page cancels the stream read, then presets and
                 // reconfigures the instrument. The intermodulation warning is kept only when
                 // moving on to the results page.
-                case indexOfMeasurementPage:
+                case indexOfViewSpectrumPage:
                     cancelReadStream();
                     presetVna();
                     configureVna();
@@ -518,7 +518,7 @@ namespace ThirdOrderIntercept
 
             stopSpectrumMeasurement();
 
-            // Step 8 is disabled on every page change; only the measurement and results pages
+            // Step 8 is disabled on every page change; only the spectrum and results pages
             // enable it again.
             radioButtonStepPanel_8.IsEnabled = false;
 
@@ -541,12 +541,12 @@ namespace ThirdOrderIntercept
 
             switch (tabControlMain.SelectedIndex)
             {
-                case indexOfHelpPage:
+                case indexOfIntroductionPage:
                     buttonNext.Visibility = Visibility.Visible;
                     buttonNext.IsEnabled = true;
                     buttonNext.IsDefault = true;
                     break;
-                case indexOfConnectPage:
+                case indexOfSetupMeasurementPage:
                     panelAnnunciators.Visibility = Visibility.Visible;
                     buttonNext.Visibility = Visibility.Visible;
                     buttonNext.IsEnabled = true;
@@ -558,7 +558,7 @@ namespace ThirdOrderIntercept
                     buttonNext.IsDefault = true;
                     buttonLoadSetup.Visibility = Visibility.Visible;
                     break;
-                case indexOfMeasurementParametersPage:
+                case indexOfConnectPowerCombinerPage:
                     panelAnnunciators.Visibility = Visibility.Visible;
                     buttonBack.Visibility = Visibility.Visible;
                     buttonBack.IsEnabled = true;
@@ -583,7 +583,7 @@ namespace ThirdOrderIntercept
                     buttonCalibrateVnaReceiver.Visibility = Visibility.Visible;
                     refreshCalibrateVnaReceiverPage();
                     break;
-                case indexOfSpectrumPage:
+                case indexOfConnectDutPage:
                     panelAnnunciators.Visibility = Visibility.Visible;
                     buttonBack.Visibility = Visibility.Visible;
                     buttonBack.IsEnabled = true;
@@ -592,7 +592,7 @@ namespace ThirdOrderIntercept
                     buttonSaveSetup.Visibility = Visibility.Visible;
                     buttonNext.IsDefault = true;
                     break;
-                case indexOfMeasurementPage:
+                case indexOfViewSpectrumPage:
                     panelAnnunciators.Visibility = Visibility.Visible;
                     buttonBack.Visibility = Visibility.Visible;
                     buttonBack.IsEnabled = true;
@@ -631,8 +631,8 @@ namespace ThirdOrderIntercept
         /// <param name="e">Not used.</param>
         private void buttonBack_Click(object sender, RoutedEventArgs e)
         {
-            // Back never goes below the help page, which is the first step.
-            if (tabControlMain.SelectedIndex > indexOfHelpPage)
+            // Back never goes below the introduction page, which is the first step.
+            if (tabControlMain.SelectedIndex > indexOfIntroductionPage)
             {
                 tabControlMain.SelectedIndex--;
             }
@@ -645,9 +645,9 @@ namespace ThirdOrderIntercept
         /// <param name="e">Not used.</param>
         private void buttonNext_Click(object sender, RoutedEventArgs e)
         {
-            // Next stops at the measurement page. The results page is reached through the step
+            // Next stops at the spectrum page. The results page is reached through the step
             // panel or the start button.
-            if (tabControlMain.SelectedIndex < indexOfMeasurementPage)
+            if (tabControlMain.SelectedIndex < indexOfViewSpectrumPage)
             {
                 tabControlMain.SelectedIndex++;
             }

@@ -67,13 +67,13 @@ namespace ThirdOrderIntercept
             PageSettings
         };
 
-        private const int indexOfHelpPage = (int)PageIndexEnum.PageIntroduction;
-        private const int indexOfConnectPage = (int)PageIndexEnum.PageSetupMeasurement;
-        private const int indexOfMeasurementParametersPage = (int)PageIndexEnum.PageConnectPowerCombiner;
+        private const int indexOfIntroductionPage = (int)PageIndexEnum.PageIntroduction;
+        private const int indexOfSetupMeasurementPage = (int)PageIndexEnum.PageSetupMeasurement;
+        private const int indexOfConnectPowerCombinerPage = (int)PageIndexEnum.PageConnectPowerCombiner;
         private const int indexOfCalibrateVnaPortPowerPage = (int)PageIndexEnum.PageCalibrateVnaPower;
         private const int indexOfCalibrateVnaReceiverPage = (int)PageIndexEnum.PageCalibrateVnaReceiver;
-        private const int indexOfSpectrumPage = (int)PageIndexEnum.PageConnectDut;
-        private const int indexOfMeasurementPage = (int)PageIndexEnum.PageViewSpectrum;
+        private const int indexOfConnectDutPage = (int)PageIndexEnum.PageConnectDut;
+        private const int indexOfViewSpectrumPage = (int)PageIndexEnum.PageViewSpectrum;
         private const int indexOfResultsPage = (int)PageIndexEnum.PageResults;
         private const int indexOfSettingsPage = (int)PageIndexEnum.PageSettings;
 

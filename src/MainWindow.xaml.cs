@@ -189,7 +189,7 @@ namespace ThirdOrderIntercept
                 ThirdOrderIntercept.Properties.Settings.Default.Save();
             }
 
-            tabControlMain.SelectedIndex = 0;
+            tabControlMain.SelectedIndex = (int)PageIndexEnum.PageWaitingForVna;
             disableAllStepPanelButtons();
             stepChanged();
 
