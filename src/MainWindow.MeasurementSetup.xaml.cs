@@ -176,9 +176,8 @@ namespace ThirdOrderIntercept
             // value below is converted for display.
             radioButtonStartingCenterFrequencyUnits_MHz.IsChecked = true;
             
-            // 500 MHz, the value updateDefaultButtonsEnabledState compares against, so the two
-            // must be changed together.
-            configuration.StartingCenterFrequency = 500000000L;
+            // 500 MHz, the value updateDefaultButtonsEnabledState compares against.
+            configuration.StartingCenterFrequency = BrateLor.Configuration.DefaultStartingCenterFrequency;
             textBoxStartingCenterFrequency.Value = BrateLor.DisplayUtilities.ConvertToSelectedUnitsFromHz(configuration.StartingCenterFrequencyUnits,
                                                                                                                      configuration.StartingCenterFrequency
                                                                                                                     );
@@ -207,7 +206,7 @@ namespace ThirdOrderIntercept
             radioButtonEndingCenterFrequencyUnits_MHz.IsChecked = true;
             
             // 550 MHz, matched by the comparison in updateDefaultButtonsEnabledState.
-            configuration.EndingCenterFrequency = 550000000L;
+            configuration.EndingCenterFrequency = BrateLor.Configuration.DefaultEndingCenterFrequency;
             textBoxEndingCenterFrequency.Value = BrateLor.DisplayUtilities.ConvertToSelectedUnitsFromHz(configuration.EndingCenterFrequencyUnits,
                                                                                                                  configuration.EndingCenterFrequency
                                                                                                                 );
@@ -235,7 +234,7 @@ namespace ThirdOrderIntercept
             radioButtonFrequencyOffsetUnits_kHz.IsChecked = true;
 
             // 100 kHz, matched by the comparison in updateDefaultButtonsEnabledState.
-            configuration.FrequencyOffset = 100000L;
+            configuration.FrequencyOffset = BrateLor.Configuration.DefaultFrequencyOffset;
             textBoxFrequencyOffset.Value = BrateLor.DisplayUtilities.ConvertToSelectedUnitsFromHz(configuration.FrequencyOffsetUnits,
                                                                                                             configuration.FrequencyOffset
                                                                                                            );
@@ -265,7 +264,7 @@ namespace ThirdOrderIntercept
         private void setDefaultNumberOfSteps()
         {
             // 10 steps, matched by the comparison in updateDefaultButtonsEnabledState.
-            configuration.NumberOfSteps = 10;
+            configuration.NumberOfSteps = BrateLor.Configuration.DefaultNumberOfSteps;
             this.updateNumberOfStepsAnnunciator(configuration);
 
             textBoxNumberOfSteps.Value = configuration.NumberOfSteps;
@@ -291,7 +290,7 @@ namespace ThirdOrderIntercept
 
             // 1 kHz in hertz, shown as 1 with the kHz units checked above and matched by the
             // comparison in updateDefaultButtonsEnabledState.
-            configuration.IfBandwidth = 1000d;
+            configuration.IfBandwidth = BrateLor.Configuration.DefaultIfBandwidth;
             textBoxIfBandwidth.Value = BrateLor.DisplayUtilities.ConvertToSelectedUnitsFromHz(configuration.IfBandwidthUnits,
                                                                                                         configuration.IfBandwidth
                                                                                                        );
@@ -317,7 +316,7 @@ namespace ThirdOrderIntercept
         private void setDefaultSweepPoints()
         {
             // 401 points, matched by the comparison in updateDefaultButtonsEnabledState.
-            configuration.NumberOfPoints = 401;
+            configuration.NumberOfPoints = BrateLor.Configuration.DefaultNumberOfPoints;
             this.textBoxSweepPoints.Value = this.configuration.NumberOfPoints;
 
             this.setVnaNumberOfSweepPoints(configuration.NumberOfPoints);
@@ -341,7 +340,7 @@ namespace ThirdOrderIntercept
         {
             // The gain is stored with its sign flipped relative to the text box and sent as the
             // source power level, so a gain of 0 dB sets a level of 0.
-            configuration.DutGain = 0d;
+            configuration.DutGain = BrateLor.Configuration.DefaultDutGain;
             // The box shows the gain, which is the negation of the stored value.
             this.textBoxDutGain.Value = -configuration.DutGain;
             this.setVnaPowerLevel(this.configuration.DutGain);
@@ -371,7 +370,7 @@ namespace ThirdOrderIntercept
             this.textBoxEndingInputPower.Value = configuration.EndingInputPower;
 
             // Three power steps, matched by the comparison in updateDefaultButtonsEnabledState.
-            this.configuration.InputPowerRangeSteps = 3;
+            this.configuration.InputPowerRangeSteps = BrateLor.Configuration.DefaultInputPowerRangeSteps;
             this.textBoxInputPowerRangeSteps.Value = this.configuration.InputPowerRangeSteps;
 
             this.updateDutGainInputPowerAnnunciator(this.configuration);
@@ -470,7 +469,7 @@ namespace ThirdOrderIntercept
 
                 // While vnaMinimumFrequency is still long.MinValue the analyzer limits are
                 // unknown, so the frequency default buttons stay off.
-                if ((vnaMinimumFrequency == long.MinValue) || (configuration.StartingCenterFrequency == 500000000L))
+                if ((vnaMinimumFrequency == long.MinValue) || (configuration.StartingCenterFrequency == BrateLor.Configuration.DefaultStartingCenterFrequency))
                 {
                     this.buttonDefaultStartingCenterFrequency.IsEnabled = false;
                 }
@@ -480,7 +479,7 @@ namespace ThirdOrderIntercept
                     this.buttonDefaultAll.IsEnabled = true;
                 }
 
-                if ((vnaMaximumFrequency == long.MinValue) || (configuration.EndingCenterFrequency == 550000000L))
+                if ((vnaMaximumFrequency == long.MinValue) || (configuration.EndingCenterFrequency == BrateLor.Configuration.DefaultEndingCenterFrequency))
                 {
                     this.buttonDefaultEndingCenterFrequency.IsEnabled = false;
                 }
@@ -490,7 +489,7 @@ namespace ThirdOrderIntercept
                     this.buttonDefaultAll.IsEnabled = true;
                 }
 
-                if (configuration.FrequencyOffset == 100000L)
+                if (configuration.FrequencyOffset == BrateLor.Configuration.DefaultFrequencyOffset)
                 {
                     this.buttonDefaultFrequencyOffset.IsEnabled = false;
                 }
@@ -500,7 +499,7 @@ namespace ThirdOrderIntercept
                     this.buttonDefaultAll.IsEnabled = true;
                 }
 
-                if (configuration.NumberOfSteps == 10)
+                if (configuration.NumberOfSteps == BrateLor.Configuration.DefaultNumberOfSteps)
                 {
                     this.buttonDefaultNumberOfSteps.IsEnabled = false;
                 }
@@ -510,7 +509,7 @@ namespace ThirdOrderIntercept
                     this.buttonDefaultAll.IsEnabled = true;
                 }
 
-                if (configuration.IfBandwidth == 1000d)
+                if (configuration.IfBandwidth == BrateLor.Configuration.DefaultIfBandwidth)
                 {
                     this.buttonDefaultIfBandwidth.IsEnabled = false;
                 }
@@ -520,7 +519,7 @@ namespace ThirdOrderIntercept
                     this.buttonDefaultAll.IsEnabled = true;
                 }
 
-                if (configuration.NumberOfPoints == 401)
+                if (configuration.NumberOfPoints == BrateLor.Configuration.DefaultNumberOfPoints)
                 {
                     this.buttonDefaultSweepPoints.IsEnabled = false;
                 }
@@ -535,7 +534,7 @@ namespace ThirdOrderIntercept
                 switch (configuration.InputPowerSelection)
                 {
                     case BrateLor.Configuration.InputPowerSelectionEnum.GAIN:
-                        if (configuration.DutGain == 0d)
+                        if (configuration.DutGain == BrateLor.Configuration.DefaultDutGain)
                         {
                             this.buttonDefaultDutGain.IsEnabled = false;
                         }
@@ -553,7 +552,7 @@ namespace ThirdOrderIntercept
 
                         if ((configuration.StartingInputPower == configuration.DefaultStartingInputPower) &&
                             (configuration.EndingInputPower == configuration.DefaultEndingInputPower) &&
-                            (configuration.InputPowerRangeSteps == 3)
+                            (configuration.InputPowerRangeSteps == BrateLor.Configuration.DefaultInputPowerRangeSteps)
                            )
                         {
                             this.buttonDefaultInputPowerRange.IsEnabled = false;
