@@ -136,9 +136,9 @@ namespace ThirdOrderIntercept
 
                                 // The true argument is passed to the MigraDoc renderer as the
                                 // unicode flag.
-                                var printer = new MigraDoc.Rendering.PdfDocumentRenderer(true) { Document = document };
-                                printer.RenderDocument();
-                                printer.Save(exportFileDialog.FileName);
+                                var pdfRenderer = new MigraDoc.Rendering.PdfDocumentRenderer(true) { Document = document };
+                                pdfRenderer.RenderDocument();
+                                pdfRenderer.Save(exportFileDialog.FileName);
 
                                 // The report opens before the temporary image is deleted, so the
                                 // delete runs only after saving has succeeded.
@@ -196,7 +196,7 @@ namespace ThirdOrderIntercept
                                 {
                                     foreach (InputPowerItem item in inputPowerList)
                                     {
-                                        foreach (ThirdOrderInterceptMeasurementItem item2 in item.MeasurementPointList)
+                                        foreach (ThirdOrderInterceptMeasurementItem measurementPointItem in item.MeasurementPointList)
                                         {
                                             // The file is reopened in append mode for each row.
                                             // The rows follow the header in list order, one per
@@ -213,7 +213,7 @@ namespace ThirdOrderIntercept
                                                 // the row always has seven columns. Center frequency
                                                 // is formatted with the current culture instead of
                                                 // the fixed one.
-                                                stream.WriteLine($"{item.Value.ToString(cultureInfo)},{item2.CenterFreq},{(double.IsNaN(item2.LoImMagnitude) ? "" : item2.LoImMagnitude.ToString(cultureInfo))},{(double.IsNaN(item2.Tone1Magnitude) ? "" : item2.Tone1Magnitude.ToString(cultureInfo))},{(double.IsNaN(item2.Tone2Magnitude) ? "" : item2.Tone2Magnitude.ToString(cultureInfo))},{(double.IsNaN(item2.HiImMagnitude) ? "" : item2.HiImMagnitude.ToString(cultureInfo))},{(double.IsNaN(item2.Ip3Magnitude) ? "" : item2.Ip3Magnitude.ToString(cultureInfo))}");
+                                                stream.WriteLine($"{item.Value.ToString(cultureInfo)},{measurementPointItem.CenterFreq},{(double.IsNaN(measurementPointItem.LoImMagnitude) ? "" : measurementPointItem.LoImMagnitude.ToString(cultureInfo))},{(double.IsNaN(measurementPointItem.Tone1Magnitude) ? "" : measurementPointItem.Tone1Magnitude.ToString(cultureInfo))},{(double.IsNaN(measurementPointItem.Tone2Magnitude) ? "" : measurementPointItem.Tone2Magnitude.ToString(cultureInfo))},{(double.IsNaN(measurementPointItem.HiImMagnitude) ? "" : measurementPointItem.HiImMagnitude.ToString(cultureInfo))},{(double.IsNaN(measurementPointItem.Ip3Magnitude) ? "" : measurementPointItem.Ip3Magnitude.ToString(cultureInfo))}");
                                             }
                                         }
                                     }

@@ -364,10 +364,10 @@ namespace ThirdOrderIntercept
                                         xAxis.Maximum = traceFreqDataList[traceFreqDataList.Count - 1];
                                         xAxis.AbsoluteMaximum = xAxis.Maximum;
 
-                                        bool isFoundFc_Im3 = false;
+                                        bool isFoundFc_LoIm3 = false;
                                         bool isFoundFc1 = false;
                                         bool isFoundFc2 = false;
-                                        bool isFoundFc_Ip3 = false;
+                                        bool isFoundFc_HiIm3 = false;
 
                                         ((LineSeries)spectrumGraphTraceSeries).Points.Clear();
                                         ((LineSeries)spectrumGraphToneMarkerSeries).Points.Clear();
@@ -396,7 +396,7 @@ namespace ThirdOrderIntercept
                                                 // range error.
                                                 if (freq == selectedThirdOrderInterceptMeasurementPoint.LoImFreq)
                                                 {
-                                                    isFoundFc_Im3 = true;
+                                                    isFoundFc_LoIm3 = true;
                                                     imMarkerLevelLower = power;
 
                                                     ((LineSeries)spectrumGraphImMarkerSeries).Points.Add(new DataPoint(freq, power));
@@ -429,7 +429,7 @@ namespace ThirdOrderIntercept
                                                 }
                                                 else if (freq == selectedThirdOrderInterceptMeasurementPoint.HiImFreq)
                                                 {
-                                                    isFoundFc_Ip3 = true;
+                                                    isFoundFc_HiIm3 = true;
                                                     imMarkerLevelUpper = power;
 
                                                     ((LineSeries)spectrumGraphImMarkerSeries).Points.Add(new DataPoint(freq, power));
@@ -454,10 +454,10 @@ namespace ThirdOrderIntercept
                                         // the dBc figure the smallest separation between tones and
                                         // products. For example, tones at -10 and -12 dBm with
                                         // products at -45 and -48 dBm give -48 - (-10) = -38 dBc.
-                                        double toneMarkerLevelMin = Math.Min(imMarkerLevelLower, imMarkerLevelUpper);
-                                        lineAnnotationImLevel.Y = toneMarkerLevelMin;
+                                        double imMarkerLevelMin = Math.Min(imMarkerLevelLower, imMarkerLevelUpper);
+                                        lineAnnotationImLevel.Y = imMarkerLevelMin;
 
-                                        double difference = toneMarkerLevelMin - toneMarkerLevelMax;
+                                        double difference = imMarkerLevelMin - toneMarkerLevelMax;
 
                                         // Intermodulation counts as too low only when it sits
                                         // below the tone by 40 dB or less. A separation of exactly
@@ -508,7 +508,7 @@ namespace ThirdOrderIntercept
                                         // The range-error styling is applied after the caution or
                                         // nominal styling. For a marker missing from the sweep, it
                                         // overwrites those colours.
-                                        if (!isFoundFc_Im3)
+                                        if (!isFoundFc_LoIm3)
                                         {
                                             LabelLowerIm3MarkerFrequency.Content = "FREQUENCY RANGE ERROR";
                                             LabelLowerIm3MarkerLevel.Content = "";
@@ -535,7 +535,7 @@ namespace ThirdOrderIntercept
                                             BorderTone2MarkerInfo.Background = markerTextBackgroundColorError;
                                         }
 
-                                        if (!isFoundFc_Ip3)
+                                        if (!isFoundFc_HiIm3)
                                         {
                                             LabelUpperIm3MarkerFrequency.Content = "FREQUENCY RANGE ERROR";
                                             LabelUpperIm3MarkerLevel.Content = "";

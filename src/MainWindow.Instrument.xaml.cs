@@ -241,9 +241,9 @@ namespace ThirdOrderIntercept
                 {
                   // Total work is estimated as levels times points of this level, assuming every
                   // level has the same number of points.
-                  var copies = inputPowerList.Count * inputPowerList[i].MeasurementPointList.Count;
+                  var totalMeasurementPoints = inputPowerList.Count * inputPowerList[i].MeasurementPointList.Count;
 
-                  progressPercentage = (int)(((double)(measurementPointIndex + 1) / (double)copies * 100.0));
+                  progressPercentage = (int)(((double)(measurementPointIndex + 1) / (double)totalMeasurementPoints * 100.0));
                 }
 
                 vnaIp3MeasurementBackgroundWorker.ReportProgress(progressPercentage);

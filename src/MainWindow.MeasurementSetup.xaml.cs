@@ -824,9 +824,9 @@ namespace ThirdOrderIntercept
             // Item1 flags a starting center frequency too low for the analyzer and Item2 an ending
             // one too high, both judged against the analyzer's frequency limits with the offset
             // already applied.
-            Tuple<bool, bool> t = this.validateCenterFrequencies(c, this.vnaMinimumFrequency, this.vnaMaximumFrequency);
-            this.isStartingCenterFrequencyToLo = t.Item1;
-            this.isEndingCenterFrequencyToHi = t.Item2;
+            Tuple<bool, bool> isCenterFrequencyOutOfRange = this.validateCenterFrequencies(c, this.vnaMinimumFrequency, this.vnaMaximumFrequency);
+            this.isStartingCenterFrequencyToLo = isCenterFrequencyOutOfRange.Item1;
+            this.isEndingCenterFrequencyToHi = isCenterFrequencyOutOfRange.Item2;
         }
 
         /// <summary>

@@ -128,9 +128,9 @@ namespace ThirdOrderIntercept
 
                         // Item1 flags a starting center frequency below the allowed range, and
                         // Item2 flags an ending center frequency above it.
-                        Tuple<bool, bool> isCenterToFrequecy = validateCenterFrequencies(configuration, vnaMinimumFrequency, vnaMaximumFrequency);
-                        isStartingCenterFrequencyToLo = isCenterToFrequecy.Item1;
-                        isEndingCenterFrequencyToHi = isCenterToFrequecy.Item2;
+                        Tuple<bool, bool> isCenterFrequencyOutOfRange = validateCenterFrequencies(configuration, vnaMinimumFrequency, vnaMaximumFrequency);
+                        isStartingCenterFrequencyToLo = isCenterFrequencyOutOfRange.Item1;
+                        isEndingCenterFrequencyToHi = isCenterFrequencyOutOfRange.Item2;
                     }
 
                     updateMessagePanel();

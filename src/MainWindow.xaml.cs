@@ -470,9 +470,9 @@ namespace ThirdOrderIntercept
                                 // The center frequencies are checked against the limits just read.
                                 // Item1 marks the start as too low and Item2 marks the end as too
                                 // high.
-                                var isCenterFrequenciesValid = validateCenterFrequencies(configuration, vnaMinimumFrequency, vnaMaximumFrequency);
-                                isStartingCenterFrequencyToLo = isCenterFrequenciesValid.Item1;
-                                isEndingCenterFrequencyToHi = isCenterFrequenciesValid.Item2;
+                                var isCenterFrequencyOutOfRange = validateCenterFrequencies(configuration, vnaMinimumFrequency, vnaMaximumFrequency);
+                                isStartingCenterFrequencyToLo = isCenterFrequencyOutOfRange.Item1;
+                                isEndingCenterFrequencyToHi = isCenterFrequencyOutOfRange.Item2;
 
                                 // Source power minimum and maximum set the bounds for number input boxes on UI
                                 responseString = sendReceive(netStream, tcpClient, "SERVice:SWEep:POWer:MINimum?");

@@ -139,21 +139,21 @@ namespace BrateLor
         {
             foreach (MainWindow.InputPowerItem inputPowerItem in inputPowerList)
             {
-                foreach (MainWindow.ThirdOrderInterceptMeasurementItem threshItem in inputPowerItem.MeasurementPointList)
+                foreach (MainWindow.ThirdOrderInterceptMeasurementItem measurementPointItem in inputPowerItem.MeasurementPointList)
                 {
-                    Row row3 = this._table.AddRow();
+                    Row row = this._table.AddRow();
                     // A sign is always shown, with at most one decimal. For example, 3 prints
                     // "+3", -2.55 prints "-2.6" and 0 prints "+0". The input power repeats on
                     // every row of its group.
-                    row3.Cells[0].AddParagraph(String.Format("{0:+0.#;-0.#}", inputPowerItem.Value));
-                    row3.Cells[1].AddParagraph(DisplayUtilities.FormatFreqHzToMHz(threshItem.CenterFreq));
-                    row3.Cells[2].AddParagraph(DisplayUtilities.FormatMagnitude(threshItem.LoImMagnitude, false));
-                    row3.Cells[3].AddParagraph(DisplayUtilities.FormatMagnitude(threshItem.Tone1Magnitude, false));
-                    row3.Cells[4].AddParagraph(DisplayUtilities.FormatMagnitude(threshItem.Tone2Magnitude, false));
-                    row3.Cells[5].AddParagraph(DisplayUtilities.FormatMagnitude(threshItem.HiImMagnitude, false));
-                    row3.Cells[6].AddParagraph(DisplayUtilities.FormatMagnitude(threshItem.Ip3Magnitude, false));
+                    row.Cells[0].AddParagraph(String.Format("{0:+0.#;-0.#}", inputPowerItem.Value));
+                    row.Cells[1].AddParagraph(DisplayUtilities.FormatFreqHzToMHz(measurementPointItem.CenterFreq));
+                    row.Cells[2].AddParagraph(DisplayUtilities.FormatMagnitude(measurementPointItem.LoImMagnitude, false));
+                    row.Cells[3].AddParagraph(DisplayUtilities.FormatMagnitude(measurementPointItem.Tone1Magnitude, false));
+                    row.Cells[4].AddParagraph(DisplayUtilities.FormatMagnitude(measurementPointItem.Tone2Magnitude, false));
+                    row.Cells[5].AddParagraph(DisplayUtilities.FormatMagnitude(measurementPointItem.HiImMagnitude, false));
+                    row.Cells[6].AddParagraph(DisplayUtilities.FormatMagnitude(measurementPointItem.Ip3Magnitude, false));
                     // Only the OIP3 column is shaded, to set the result apart.
-                    row3.Cells[6].Shading.Color = table_blue;
+                    row.Cells[6].Shading.Color = table_blue;
                 }
             }
         }
