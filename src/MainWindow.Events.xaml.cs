@@ -34,7 +34,7 @@ namespace ThirdOrderIntercept
 
             // Which export branch runs depends only on the selected results tab. Any tab other
             // than the graph tab falls through to the table export.
-            if ((System.Windows.Controls.TabItem)tabControlResults.SelectedItem == tabResultsGraph)
+            if (tabControlResults.SelectedItem == tabResultsGraph)
             {
                 exportFileDialog.Title = "Export Third Order Intercept Graph";
                 exportFileDialog.Filter = "Portable Document Format (*.pdf)|*.pdf|Portable Network Graphic (*.png)|*.png|Scalable Vector Graphics (*.svg)|*.svg";

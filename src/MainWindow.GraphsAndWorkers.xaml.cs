@@ -277,7 +277,7 @@ namespace ThirdOrderIntercept
             }
             else
             {
-                // InputPowerSelectionEnum.SELECTED_FROM_USER_LIST
+                // InputPowerSelectionEnum.RANGE
 
                 // The selection is read on the UI thread, and the level is sent from this worker,
                 // so its commands do not interleave with the worker's own on the shared socket.
@@ -326,12 +326,12 @@ namespace ThirdOrderIntercept
                             send(netStream, tcpClient, "TRIGger:SEQuence:SINGle", true);
                             
                             // get frequency data
-                            string freqDataString = sendReceive(netStream, tcpClient, string.Format("SENSe{0}:FREQuency:DATA?", 1.ToString()));
+                            string freqDataString = sendReceive(netStream, tcpClient, string.Format("SENSe{0}:FREQuency:DATA?", vnaChannelNumber));
 
                             List<double> traceFreqDataList = freqDataString.Split(',').Select(s => double.Parse(s, CultureInfo.InvariantCulture)).ToList();
 
                             // get trace data
-                            string traceData = sendReceive(netStream, tcpClient, String.Format("CALCulate{0}:TRACe{1}:DATA:FDATa?", 1.ToString(), 1.ToString()));
+                            string traceData = sendReceive(netStream, tcpClient, String.Format("CALCulate{0}:TRACe{1}:DATA:FDATa?", vnaChannelNumber, vnaTraceNumber));
 
                             List<double> traceMeasDataList = traceData.Split(',').Select(s => double.Parse(s, CultureInfo.InvariantCulture)).ToList();
 
@@ -369,9 +369,9 @@ namespace ThirdOrderIntercept
                                         bool isFoundFc2 = false;
                                         bool isFoundFc_HiIm3 = false;
 
-                                        ((LineSeries)spectrumGraphTraceSeries).Points.Clear();
-                                        ((LineSeries)spectrumGraphToneMarkerSeries).Points.Clear();
-                                        ((LineSeries)spectrumGraphImMarkerSeries).Points.Clear();
+                                        spectrumGraphTraceSeries.Points.Clear();
+                                        spectrumGraphToneMarkerSeries.Points.Clear();
+                                        spectrumGraphImMarkerSeries.Points.Clear();
 
                                         for (int i = 0; i < traceFreqDataList.Count; i++)
                                         {
@@ -384,7 +384,7 @@ namespace ThirdOrderIntercept
                                             // caught below and only traced.
                                             double power = traceMeasDataList[i * 2];
 
-                                            ((LineSeries)spectrumGraphTraceSeries).Points.Add(new DataPoint(freq, power));
+                                            spectrumGraphTraceSeries.Points.Add(new DataPoint(freq, power));
 
                                             if (selectedThirdOrderInterceptMeasurementPoint != null)
                                             {
@@ -399,7 +399,7 @@ namespace ThirdOrderIntercept
                                                     isFoundFc_LoIm3 = true;
                                                     imMarkerLevelLower = power;
 
-                                                    ((LineSeries)spectrumGraphImMarkerSeries).Points.Add(new DataPoint(freq, power));
+                                                    spectrumGraphImMarkerSeries.Points.Add(new DataPoint(freq, power));
 
                                                     // lower 3rd-order intermodulation
                                                     LabelLowerIm3MarkerFrequency.Content = DisplayUtilities.FormatFrequencyStringWithUnitsFromHz((long)freq, false, true, false);
@@ -410,7 +410,7 @@ namespace ThirdOrderIntercept
                                                     isFoundFc1 = true;
                                                     toneMarkerLevel1 = power;
 
-                                                    ((LineSeries)spectrumGraphToneMarkerSeries).Points.Add(new DataPoint(freq, power));
+                                                    spectrumGraphToneMarkerSeries.Points.Add(new DataPoint(freq, power));
 
                                                     // tone 1
                                                     LabelTone1MarkerFrequency.Content = DisplayUtilities.FormatFrequencyStringWithUnitsFromHz((long)freq, false, true, false);
@@ -421,7 +421,7 @@ namespace ThirdOrderIntercept
                                                     isFoundFc2 = true;
                                                     toneMarkerLevel2 = power;
 
-                                                    ((LineSeries)spectrumGraphToneMarkerSeries).Points.Add(new DataPoint(freq, power));
+                                                    spectrumGraphToneMarkerSeries.Points.Add(new DataPoint(freq, power));
 
                                                     // tone 2
                                                     LabelTone2MarkerFrequency.Content = DisplayUtilities.FormatFrequencyStringWithUnitsFromHz((long)freq, false, true, false);
@@ -432,7 +432,7 @@ namespace ThirdOrderIntercept
                                                     isFoundFc_HiIm3 = true;
                                                     imMarkerLevelUpper = power;
 
-                                                    ((LineSeries)spectrumGraphImMarkerSeries).Points.Add(new DataPoint(freq, power));
+                                                    spectrumGraphImMarkerSeries.Points.Add(new DataPoint(freq, power));
 
                                                     // upper 3rd-order intermodulation
                                                     LabelUpperIm3MarkerFrequency.Content = DisplayUtilities.FormatFrequencyStringWithUnitsFromHz((long)freq, false, true, false);

@@ -243,7 +243,7 @@ namespace ThirdOrderIntercept
                   // level has the same number of points.
                   var totalMeasurementPoints = inputPowerList.Count * inputPowerList[i].MeasurementPointList.Count;
 
-                  progressPercentage = (int)(((double)(measurementPointIndex + 1) / (double)totalMeasurementPoints * 100.0));
+                  progressPercentage = (int)(((double)(measurementPointIndex + 1) / totalMeasurementPoints * 100.0));
                 }
 
                 vnaIp3MeasurementBackgroundWorker.ReportProgress(progressPercentage);
@@ -271,8 +271,6 @@ namespace ThirdOrderIntercept
 
     private void vnaIp3MeasurementBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
     {
-      var isCancelled = e.Cancelled;
-
       // Presetting restores the analyzer before the settings are sent back and the controls are
       // re-enabled, whether the run finished or was cancelled.
       presetVna();
@@ -658,17 +656,16 @@ namespace ThirdOrderIntercept
       {
         var measurementPointItem = new ThirdOrderInterceptMeasurementItem();
 
-        var cF = centerFrequency;
         // Integer division drops a hertz from an odd offset, so the tones are then spaced one
         // hertz less than FrequencyOffset.
-        var f1 = cF - c.FrequencyOffset / 2;
-        var f2 = cF + c.FrequencyOffset / 2;
+        var f1 = centerFrequency - c.FrequencyOffset / 2;
+        var f2 = centerFrequency + c.FrequencyOffset / 2;
         // Third-order products sit one offset outside each tone. Example: center 1000 MHz, offset
         // 2 MHz gives f1 = 999, f2 = 1001, lower product 997 and upper product 1003 MHz.
         var fLo = 2 * f1 - f2;
         var fHi = 2 * f2 - f1;
 
-        measurementPointItem.CenterFreq = cF;
+        measurementPointItem.CenterFreq = centerFrequency;
         measurementPointItem.Tone1Freq = f1;
         measurementPointItem.Tone2Freq = f2;
         measurementPointItem.LoImFreq = fLo;
@@ -687,9 +684,8 @@ namespace ThirdOrderIntercept
 
       foreach (var centerFrequency in getLongRange(c.StartingCenterFrequency, c.EndingCenterFrequency, c.NumberOfSteps + 1).ToArray())
       {
-        var cF = centerFrequency;
-        var f1 = cF - c.FrequencyOffset / 2;
-        var f2 = cF + c.FrequencyOffset / 2;
+        var f1 = centerFrequency - c.FrequencyOffset / 2;
+        var f2 = centerFrequency + c.FrequencyOffset / 2;
         var fLo = 2 * f1 - f2;
         var fHi = 2 * f2 - f1;
 
@@ -698,14 +694,14 @@ namespace ThirdOrderIntercept
         {
           // The products lie outside the tones, so the lower product reaches below the sweep first
           // and the upper product above it; all five frequencies are still tested.
-          if (cF < vnaMinFreq || f1 < vnaMinFreq || f2 < vnaMinFreq || fLo < vnaMinFreq || fHi < vnaMinFreq)
+          if (centerFrequency < vnaMinFreq || f1 < vnaMinFreq || f2 < vnaMinFreq || fLo < vnaMinFreq || fHi < vnaMinFreq)
           {
             isOutOfRangeUnderfrequency = true;
           }
         }
         if (vnaMaxFreq != Int64.MinValue)
         {
-          if (cF > vnaMaxFreq || f1 > vnaMaxFreq || f2 > vnaMaxFreq || fLo > vnaMaxFreq || fHi > vnaMaxFreq)
+          if (centerFrequency > vnaMaxFreq || f1 > vnaMaxFreq || f2 > vnaMaxFreq || fLo > vnaMaxFreq || fHi > vnaMaxFreq)
           {
             isOutOfRangeOverfrequency = true;
           }
@@ -721,12 +717,12 @@ namespace ThirdOrderIntercept
       {
         // The channel calibration is saved to a temporary state file, the analyzer preset, and the
         // calibration loaded back, so the preset does not discard it; the file is then deleted.
-        send(netStream, tcpClient, String.Format("MMEMory:STOR:CHANnel{0}:CALibration {1}", vnaChannelNumber.ToString(), "IP3TempPreMeasurementCalDataFile.sta"));
+        send(netStream, tcpClient, String.Format("MMEMory:STOR:CHANnel{0}:CALibration {1}", vnaChannelNumber, vnaTempPreMeasurementCalDataFile + vnaStateFileExtension_S2_S4));
 
         send(netStream, tcpClient, "SYSTem:PRESet");
 
-        send(netStream, tcpClient, String.Format("MMEMory:LOAD:CHANnel{0}:CALibration {1}", vnaChannelNumber.ToString(), "IP3TempPreMeasurementCalDataFile.sta"));
-        send(netStream, tcpClient, String.Format("MMEMory:DELete .\\State\\{0}", "IP3TempPreMeasurementCalDataFile.sta"));
+        send(netStream, tcpClient, String.Format("MMEMory:LOAD:CHANnel{0}:CALibration {1}", vnaChannelNumber, vnaTempPreMeasurementCalDataFile + vnaStateFileExtension_S2_S4));
+        send(netStream, tcpClient, String.Format("MMEMory:DELete .\\State\\{0}", vnaTempPreMeasurementCalDataFile + vnaStateFileExtension_S2_S4));
       }
       else
       {

@@ -853,7 +853,7 @@ namespace ThirdOrderIntercept
             {
                 isStartingCenterFrequencyEditCompleteWasProcessed = false;
 
-                configuration.StartingCenterFrequency = DisplayUtilities.ConvertToHzFromSelectedUnits(previousUnits, (double)textBoxStartingCenterFrequency.Value);
+                configuration.StartingCenterFrequency = DisplayUtilities.ConvertToHzFromSelectedUnits(previousUnits, textBoxStartingCenterFrequency.Value);
 
                 // The ending center frequency is raised to match the start, so the start never
                 // exceeds the end.

@@ -323,8 +323,7 @@ namespace ThirdOrderIntercept
 
                                 //Get VNA information and display it in the app.
 
-                                responseString = "*IDN?";
-                                vna.idnString = sendReceive(netStream, tcpClient, responseString);
+                                vna.idnString = sendReceive(netStream, tcpClient, "*IDN?");
 
                                 // A failure to parse the identity string is only logged. The model
                                 // fields shown below may then be empty or left at their earlier

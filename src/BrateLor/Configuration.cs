@@ -160,8 +160,7 @@ namespace BrateLor
                         {
                             // Contains has already ensured at least two chunks exist. Any text
                             // after a second '=' is dropped.
-                            char[] delimeters = { delimiterChar };
-                            string[] chunks = line.Split(delimeters);
+                            string[] chunks = line.Split(delimiterChar);
                             // When the section appears more than once, as after repeated Append
                             // calls, rows are kept in file order. Later values then overwrite
                             // earlier ones during Parse.

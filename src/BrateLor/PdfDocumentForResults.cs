@@ -84,7 +84,7 @@ namespace BrateLor
 
             // The image path is relative, so the file must be found from wherever MigraDoc
             // resolves relative paths at render time.
-            Image image = section.AddImage("t.png");
+            Image image = section.AddImage(MainWindow.TempResultsGraphPngFilename);
             image.LockAspectRatio = true;
 
             // Add the table and set its properties.
