@@ -382,7 +382,7 @@ namespace ThirdOrderIntercept
             }
             Settings.Default.Save();
 
-            // After a network change the app goes to the waiting page instead of the tab the user came from.
+            // After a network change the app goes to the waiting page, not back to the earlier tab.
             // It closes the current stream and client and restarts the readiness timer, which
             // reconnects with the new address and port.
             if (networkParametersChanged)

@@ -33,7 +33,7 @@ namespace ThirdOrderIntercept
         private void timerStatusUpdate_Tick(object sender, EventArgs e)
         {
             // No settings are polled on the waiting, settings or introduction pages, or when the
-            // instrument is not connected and ready. Only the introduction page still issues a query.
+            // instrument is not connected and ready. Only the introduction page still queries.
             if (tabControlMain.SelectedIndex == (int)PageIndexEnum.PageWaitingForVna ||
                 tabControlMain.SelectedIndex == indexOfSettingsPage ||
                 tabControlMain.SelectedIndex == indexOfIntroductionPage ||
@@ -44,7 +44,7 @@ namespace ThirdOrderIntercept
 
                 if (tabControlMain.SelectedIndex == indexOfIntroductionPage)
                 {
-                    // The identification string shown on the introduction page is refreshed on every tick
+                    // The identification string on the introduction page is refreshed on every tick
                     // while that page is open.
                     vna.idnString = sendReceive(netStream, tcpClient, "*IDN?");
                 }
